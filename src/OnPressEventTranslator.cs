@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class OnPressEventTranslator : EventTranslator
+{
+	void OnPress(bool pressed)
+	{
+		// The pressed flag is forwarded unchanged.
+		ExecuteEvent("OnPress", pressed);
+	}
+}

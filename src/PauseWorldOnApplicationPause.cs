@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class PauseWorldOnApplicationPause : MonoBehaviour
+{
+    private float _timeScale;
+
+    /// <summary>
+    /// Stores the time scale on pause and restores it on resume, so the game stays frozen while the
+    /// application is backgrounded.
+    /// </summary>
+    private void OnApplicationPause(bool pause)
+    {
+        if (pause)
+        {
+            _timeScale = Time.timeScale;
+            Time.timeScale = 0;
+        }
+        else
+        {
+            Time.timeScale = _timeScale;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Spawner : MonoBehaviour
+{
+	/// <summary>
+	/// Empty, so this component adds no behaviour of its own.
+	/// </summary>
+	private void Awake()
+	{
+	}
+}
