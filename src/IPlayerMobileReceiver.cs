@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public interface IPlayerMobileReceiver {
+	void Move(Vector2 movementVector);
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public abstract class Manager : MonoBehaviour
+{
+    protected virtual void Awake()
+    {
+    }
+}
