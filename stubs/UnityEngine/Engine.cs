@@ -105,7 +105,7 @@ namespace UnityEngine
                 .Where(b => b.enabled && b.awoken && !b.destroyed).ToArray();
         }
 
-        internal static IEnumerable<Collider> Colliders()
+        internal static Collider[] Colliders()
         {
             return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToArray();
         }
@@ -285,7 +285,7 @@ namespace UnityEngine
                 }
                 body.force = Vector3.zero;
             }
-            Collider[] colliders = Colliders().ToArray();
+            Collider[] colliders = Colliders();
             var contacts = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Length; i++)
                 for (int j = i + 1; j < colliders.Length; j++)
