@@ -3,6 +3,7 @@ using UnityEngine;
 public class PauseWorldOnApplicationPause : MonoBehaviour
 {
     private float _timeScale;
+    private bool _paused;
 
     /// <summary>
     /// Stores the time scale on pause and restores it on resume, so the game stays frozen while the
@@ -12,10 +13,11 @@ public class PauseWorldOnApplicationPause : MonoBehaviour
     {
         if (pause)
         {
+            _paused = true;
             _timeScale = Time.timeScale;
             Time.timeScale = 0;
         }
-        else
+        else if (_paused)
         {
             Time.timeScale = _timeScale;
         }

@@ -3,13 +3,13 @@ using UnityEngine;
 class PlayerMagnetRigidbodyModifier : MagnetRigidbodyModifier
 {
     /// <summary>
-    /// Unlike the look-at variant, this does not check that the player instance exists.
+    /// Like the look-at variant, this gives no target when no player instance exists.
     /// </summary>
     protected override Transform MagnetTarget
     {
         get
         {
-            return Player.instance.Transform;
+            return Player.instance ? Player.instance.Transform : null;
         }
     }
 }

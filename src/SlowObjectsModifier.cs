@@ -105,7 +105,7 @@ public class SlowObjectsModifier : MonoBehaviour
     }
 
     /// <summary>
-    /// Holds one entry per object. A second enter without an exit makes Dictionary.Add throw.
+    /// Holds one entry per object. A second enter without an exit leaves the entry as it is.
     /// </summary>
     private Dictionary<WorldObject, SlowingObject> _affectedObjects = new Dictionary<WorldObject, SlowingObject>();
 
@@ -234,7 +234,7 @@ public class SlowObjectsModifier : MonoBehaviour
     {
         Rigidbody rig = worldObject.Rigidbody;
 
-        if (rig)
+        if (rig && !_affectedObjects.ContainsKey(worldObject))
         {
             if (_slowDelay <= 0)
             {

@@ -55,12 +55,12 @@ public class Spawn : MonoBehaviour
     {
         if (_muzzleOffsetResetter != null)
         {
-            _muzzleOffset = _muzzleOffsetResetter.position - transform.position;
+            _muzzleOffset = transform.InverseTransformPoint(_muzzleOffsetResetter.position);
         }
         if (_muzzleDirectionResetter != null)
         {
             // The direction is taken from the muzzle point, so the offset above must be set first.
-            _muzzleDirection = (_muzzleDirectionResetter.position - (transform.position + _muzzleOffset)).normalized;
+            _muzzleDirection = transform.InverseTransformDirection((_muzzleDirectionResetter.position - transform.TransformPoint(_muzzleOffset)).normalized);
         }
 
         var r = GetComponent<Rigidbody>();

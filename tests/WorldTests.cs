@@ -63,6 +63,8 @@ public class WorldTests : SceneTest
         Assert.Equal(0.5f, Time.timeScale);
 
         world.AddComponent<PauseWorldOnApplicationPause>();
+        Engine.Frame();
+        Assert.Equal(0.5f, Time.timeScale);
         Send(world, "OnApplicationPause", true);
         Assert.Equal(0, Time.timeScale);
         Send(world, "OnApplicationPause", false);
@@ -102,7 +104,8 @@ public class WorldTests : SceneTest
             Engine.Clear();
             Zone("_slowMultiplier", 4f, "_restoreSpeed", type);
             Rigidbody body = Body("rock");
-            Engine.Frame();
+            body.gameObject.AddComponent<Collider>();
+            Assert.DoesNotContain("Error", Logged(() => Engine.Frame()));
             Assert.Equal(2, body.velocity.z, 3);
 
             body.velocity = new Vector3(3, 0, 0);

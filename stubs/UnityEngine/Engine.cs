@@ -38,6 +38,7 @@ namespace UnityEngine
             {
                 behaviour.started = true;
                 Call(behaviour, "Start", null);
+                Call(behaviour, "OnApplicationPause", false);
             }
             float scaled = deltaTime * Time.timeScale;
             _time += scaled;

@@ -64,7 +64,7 @@ namespace UnityEngine
             return _parent == null ? local : _parent.TransformPoint(local);
         }
 
-        internal Vector3 InverseTransformPoint(Vector3 point)
+        public Vector3 InverseTransformPoint(Vector3 point)
         {
             Vector3 local = localRotation.Inverse() * ((_parent == null ? point : _parent.InverseTransformPoint(point)) - localPosition);
             return new Vector3(local.x / localScale.x, local.y / localScale.y, local.z / localScale.z);
@@ -73,6 +73,11 @@ namespace UnityEngine
         public Vector3 TransformDirection(Vector3 direction)
         {
             return rotation * direction;
+        }
+
+        public Vector3 InverseTransformDirection(Vector3 direction)
+        {
+            return rotation.Inverse() * direction;
         }
 
         public IEnumerator GetEnumerator()
