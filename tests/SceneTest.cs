@@ -21,6 +21,12 @@ public abstract class SceneTest
         return gameObject;
     }
 
+    protected static void MakeMap(float min, float max)
+    {
+        Map map = Add<Map>(Create("Map"), "_min", Create("Min", min, 0, min).transform, "_max", Create("Max", max, 0, max).transform);
+        Live(map.gameObject);
+    }
+
     protected static void Frames(int count, float deltaTime = 0.02f)
     {
         for (int i = 0; i < count; i++) Engine.Frame(deltaTime);

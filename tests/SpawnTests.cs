@@ -24,12 +24,6 @@ public class SpawnTests : SceneTest
         return Create("Shot").AddComponent<SpawnObject>();
     }
 
-    private static void MakeMap()
-    {
-        Add<Map>(Create("Map"), "_min", Create("Min", -10, 0, -10).transform, "_max", Create("Max", 10, 0, 10).transform);
-        Live(Engine.objects.First(g => g.name == "Map"));
-    }
-
     [Fact]
     public void SpawnFiresAtItsRateAlongTheMuzzle()
     {
@@ -77,7 +71,7 @@ public class SpawnTests : SceneTest
     [Fact]
     public void RangeModifiersPlaceTheSpawnInTheRingInsideTheMap()
     {
-        MakeMap();
+        MakeMap(-10, 10);
         Spawn spawn = Gun(Shot(), 0);
         Player player = Live(Create("Player", 9)).AddComponent<Player>();
         Transform target = Create("Target", -9).transform;

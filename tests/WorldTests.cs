@@ -6,13 +6,6 @@ using static Scene;
 
 public class WorldTests : SceneTest
 {
-    private static Map MakeMap(float min, float max)
-    {
-        Map map = Add<Map>(Create("Map"), "_min", Create("Min", min, 0, min).transform, "_max", Create("Max", max, 0, max).transform);
-        Live(map.gameObject);
-        return map;
-    }
-
     [Fact]
     public void MapCheckPassesOnlyFreePointsInside()
     {

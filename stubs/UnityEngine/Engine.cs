@@ -100,15 +100,20 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>The components of type T on active objects.</summary>
+        private static IEnumerable<T> Live<T>()
+        {
+            return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>();
+        }
+
         private static MonoBehaviour[] Behaviours()
         {
-            return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>()
-                .Where(b => b.enabled && b.awoken && !b.destroyed).ToArray();
+            return Live<MonoBehaviour>().Where(b => b.enabled && b.awoken && !b.destroyed).ToArray();
         }
 
         internal static Collider[] Colliders()
         {
-            return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToArray();
+            return Live<Collider>().Where(c => c.enabled).ToArray();
         }
 
         private static void Broadcast(string message)
@@ -277,7 +282,7 @@ namespace UnityEngine
 
         private static void PhysicsStep(float dt)
         {
-            foreach (Rigidbody body in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Rigidbody>().ToArray())
+            foreach (Rigidbody body in Live<Rigidbody>().ToArray())
             {
                 if (!body.isKinematic)
                 {
