@@ -11,7 +11,7 @@ public class RubberJointAnimation: MonoBehaviour {
 	private Transform _start;
 	private Transform _end;
 
-	public static RubberJointAnimation GetInstabceByEnds(Transform start, Transform end) {
+	public static RubberJointAnimation GetInstanceByEnds(Transform start, Transform end) {
 		return _instances.Find(joint => joint._start == start && joint._end == end);
 	}
 

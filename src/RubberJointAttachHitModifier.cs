@@ -32,7 +32,7 @@ internal class RubberJointAttachHitModifier: TaggedHitModifier {
 					
 					// Reuses an existing link between these two ends, so repeated hits don't stack
 					// links; the hit still counts as handled.
-					RubberJointAnimation rubber = RubberJointAnimation.GetInstabceByEnds(meTransform, otherTransform);
+					RubberJointAnimation rubber = RubberJointAnimation.GetInstanceByEnds(meTransform, otherTransform);
 					if (rubber == null) {
 						rubber = Instantiate(_rubberJoint) as RubberJointAnimation;
 						rubber.AttachStart(meTransform);

@@ -150,7 +150,7 @@ public class HitTests : SceneTest
         GameObject test = Create("Test");
         Add<TestRubberJoint>(test, "start", other.Transform, "end", me.Transform, "_rubberJoint", prefab);
         Live(test);
-        Assert.NotNull(RubberJointAnimation.GetInstabceByEnds(other.Transform, me.Transform));
+        Assert.NotNull(RubberJointAnimation.GetInstanceByEnds(other.Transform, me.Transform));
     }
 
     [Fact]
