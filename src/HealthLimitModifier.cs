@@ -13,11 +13,11 @@ internal class HealthLimitModifier : SpawnModifier
     {
         Player player = Player.instance;
 
-        if ((UnityEngine.Object)player)
+        if (player)
         {
             WorldObject worldObject = player.WorldObject;
 
-            if ((UnityEngine.Object)worldObject)
+            if (worldObject)
             {
                 Health health = worldObject.Health;
                 return health.Value < _maxHealth;

@@ -11,7 +11,7 @@ class LookAtPlayerForceRigidbodyModifier : LookAtForceRigidbodyModifier
     {
         get
         {
-            if ((UnityEngine.Object)Player.instance)
+            if (Player.instance)
             {
                 return Player.instance.Transform;
             }

@@ -167,9 +167,7 @@ public class SlowObjectsModifier : MonoBehaviour
 
     private void OnCollisionExit(Collision collision)
     {
-        GameObject wo = collision.gameObject;
-
-        UnSlow(wo);
+        UnSlow(collision.gameObject);
     }
 
     private void OnTriggerExit(Collider other)
@@ -179,9 +177,7 @@ public class SlowObjectsModifier : MonoBehaviour
 
     private void UnSlow(GameObject wo)
     {
-        WorldObject worldObject = wo.GetComponent<WorldObject>() as WorldObject;
-
-        UnSlow(worldObject);
+        UnSlow(wo.GetComponent<WorldObject>());
     }
 
     /// <summary>
