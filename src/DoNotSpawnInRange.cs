@@ -46,9 +46,9 @@ public class DoNotSpawnInRange : MonoBehaviour
     /// </summary>
     public static bool Check(Vector3 position)
     {
-        foreach (var destroyInRange in _instances)
+        foreach (var doNotSpawnInRange in _instances)
         {
-            if (!destroyInRange.CheckPosition(position))
+            if (!doNotSpawnInRange.CheckPosition(position))
             {
                 return false;
             }

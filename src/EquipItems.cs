@@ -23,7 +23,7 @@ public class EquipItems : MonoBehaviour
 			if (eq == null) eq = gameObject.AddComponent<InvEquipment>();
 
 			// Random.Range with ints excludes the maximum, so qualities 0 to 11 are possible.
-			int highestQuality = 12;
+			int qualityLevels = 12;
 
 			for (int i = 0, imax = itemIDs.Length; i < imax; ++i)
 			{
@@ -34,7 +34,7 @@ public class EquipItems : MonoBehaviour
 				{
 					// Create a random game item based on the base item's parameters
 					InvGameItem gi = new InvGameItem(iid, bi);
-					gi.quality = (InvGameItem.Quality)Random.Range(0, highestQuality);
+					gi.quality = (InvGameItem.Quality)Random.Range(0, qualityLevels);
 					gi.itemLevel = NGUITools.RandomRange(bi.minItemLevel, bi.maxItemLevel);
 
 					// Equip this item

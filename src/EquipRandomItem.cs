@@ -21,7 +21,7 @@ public class EquipRandomItem : MonoBehaviour
 		if (items.Count == 0) return;
 
 		// An exclusive upper bound, as in EquipItems: qualities 0 to 11.
-		int highestQuality = 12;
+		int qualityLevels = 12;
 
         // Random Item
 		int itemID = Random.Range(0, items.Count);
@@ -31,7 +31,7 @@ public class EquipRandomItem : MonoBehaviour
 
 		// Create a random game item based on the base item's parameters
 		InvGameItem item = new InvGameItem(itemID, baseItem);
-		item.quality = (InvGameItem.Quality)Random.Range(0, highestQuality);
+		item.quality = (InvGameItem.Quality)Random.Range(0, qualityLevels);
 		item.itemLevel = NGUITools.RandomRange(baseItem.minItemLevel, baseItem.maxItemLevel);
 
         equipment.Equip(item);

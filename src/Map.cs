@@ -50,8 +50,8 @@ public class Map : MonoBehaviour
 	}
 
 
-	private static int _spawnObsticleLayer;
-	private static int _mapLayer;
+	private static int _spawnObsticleLayerMask;
+	private static int _mapLayerMask;
 
 
 	/// <summary>
@@ -88,8 +88,8 @@ public class Map : MonoBehaviour
 
 		// NameToLayer gives -1 for an unknown layer, and the shift then yields a mask that does
 		// not match the named layer.
-		_spawnObsticleLayer = 1 << LayerMask.NameToLayer("SpawnObsticle");
-		_mapLayer = 1 << LayerMask.NameToLayer("Map");
+		_spawnObsticleLayerMask = 1 << LayerMask.NameToLayer("SpawnObsticle");
+		_mapLayerMask = 1 << LayerMask.NameToLayer("Map");
 	}
 
 	public static bool Check(Vector3 position)
@@ -103,7 +103,7 @@ public class Map : MonoBehaviour
 
 		// Casts 200 units down from 100 above, so obstacles within 100 units above or below the
 		// point are found.
-		return !Physics.Raycast(position + Vector3.up * 100, Vector3.down, out hitInfo, 200, _spawnObsticleLayer);
+		return !Physics.Raycast(position + Vector3.up * 100, Vector3.down, out hitInfo, 200, _spawnObsticleLayerMask);
 	}
 
 	public static bool Check(Vector3 position, float boundsOffset, bool ignoreBounds)
@@ -141,7 +141,7 @@ public class Map : MonoBehaviour
 				RaycastHit hitInfo;
 				// With collider mode on, the point must also lie over geometry on the Map layer
 				// within reach of this ray.
-				inBounds &= Physics.Raycast(position + Vector3.up * 100, Vector3.down, out hitInfo, 1000, _mapLayer);
+				inBounds &= Physics.Raycast(position + Vector3.up * 100, Vector3.down, out hitInfo, 1000, _mapLayerMask);
 			}
 		}
 

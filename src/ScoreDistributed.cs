@@ -10,7 +10,7 @@ public class ScoreDistributed : Score
 
 	private int _distributorsConsumed = 0;
 	
-	private int _distributedCount = -1;
+	private int _distributorsCount = -1;
 	
 	/// <summary>
 	/// The count is read once, on first use. Distributors enabled or disabled later don't change
@@ -20,9 +20,9 @@ public class ScoreDistributed : Score
 	{
 		get
 		{
-			if(_distributedCount < 0)
-				_distributedCount = ScoreDistributor.instances.Count;
-			return _distributedCount;
+			if(_distributorsCount < 0)
+				_distributorsCount = ScoreDistributor.instances.Count;
+			return _distributorsCount;
 		}
 	}
 

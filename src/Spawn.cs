@@ -97,9 +97,9 @@ public class Spawn : MonoBehaviour
     void OnDrawGizmos()
     {
         Gizmos.color = Color.red;
-        var _globalMuzzlePosition = transform.TransformPoint(_muzzleOffset);
-        Gizmos.DrawWireSphere(_globalMuzzlePosition, 0.2f);
-        Gizmos.DrawRay(_globalMuzzlePosition,transform.TransformDirection(_muzzleDirection)*10);
+        var globalMuzzlePosition = transform.TransformPoint(_muzzleOffset);
+        Gizmos.DrawWireSphere(globalMuzzlePosition, 0.2f);
+        Gizmos.DrawRay(globalMuzzlePosition,transform.TransformDirection(_muzzleDirection)*10);
     }
 
     void FixedUpdate()

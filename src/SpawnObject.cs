@@ -51,9 +51,9 @@ public class SpawnObject : MonoBehaviour, IRigidbodyModifierTarget
     void FixedUpdate()
     {
         // Modifiers are skipped when there is no rigidbody.
-        foreach (var a in _rigidbodyModifiers)
+        foreach (var modifier in _rigidbodyModifiers)
             if (_rigidbody)
-                a.Modify(_rigidbody, this);
+                modifier.Modify(_rigidbody, this);
 
         if (Player.instance != null)
         {

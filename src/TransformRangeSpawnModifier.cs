@@ -30,7 +30,7 @@ class TransformRangeSpawnModifier : SpawnModifier
 
         if (_targetTransform)
         {
-            Vector3 playerPosition = _targetTransform.position;
+            Vector3 centerPosition = _targetTransform.position;
             Vector3 targetPosition;
             int safetyNetCount = 0;
 
@@ -55,7 +55,7 @@ class TransformRangeSpawnModifier : SpawnModifier
                 float x = Mathf.Cos(angle) * radius;
                 float z = Mathf.Sin(angle) * radius;
 
-                targetPosition = playerPosition + new Vector3(x, 0, z);
+                targetPosition = centerPosition + new Vector3(x, 0, z);
             }
             while (!Map.Check(targetPosition, spawn.BoundsOffset, _ignoreBounds));
 

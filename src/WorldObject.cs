@@ -147,8 +147,8 @@ public class WorldObject : MonoBehaviour, IRigidbodyModifierTarget
 
 	protected virtual void OnStatesAdded(IEnumerable<string> obj)
 	{
-		var @event = StatesAdded;
-		if (@event != null) @event(obj);
+		var handler = StatesAdded;
+		if (handler != null) handler(obj);
 	}
 
 	public bool HasAnyState(string[] states)
