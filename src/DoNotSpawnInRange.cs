@@ -7,9 +7,6 @@ public class DoNotSpawnInRange : MonoBehaviour
     [SerializeField]
     private float _range = 1;
 
-    public DoNotSpawnInRange()
-    {
-    }
     static List<DoNotSpawnInRange> _instances = new List<DoNotSpawnInRange>();
     static void Register(DoNotSpawnInRange doNotSpawnInRange)
     {

@@ -40,12 +40,12 @@ public class WorldObject : MonoBehaviour, IRigidbodyModifierTarget
 		get { return _health; }
 	}
 
-	public new Transform Transform
+	public Transform Transform
 	{
 		get { return _transform; }
 	}
 
-	public new Rigidbody Rigidbody
+	public Rigidbody Rigidbody
 	{
 		get { return _rigidbody; }
 	}
