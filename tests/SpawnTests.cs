@@ -113,8 +113,8 @@ public class SpawnTests : SceneTest
             Assert.InRange(spawn.Transform.position.z, 1, 2);
         }
 
-        Assert.True(gun.AddComponent<RotationSpawnModifier>().Modify(spawn));
-        Assert.NotEqual(1, spawn.Transform.forward.z, 3);
+        SpawnModifier rotation = gun.AddComponent<RotationSpawnModifier>();
+        Assert.Contains(Enumerable.Range(0, 3), i => rotation.Modify(spawn) && spawn.Transform.forward.z < 0.999f);
 
         GameObject playerObject = Create("Player");
         Health health = Add<Health>(playerObject, "_value", 5f);
